@@ -52,6 +52,25 @@ public class ShindanResourceLoader
 		return ret;
 	}
 	
+	/// <summary>
+	/// Draws three distinct lines of KD.txt. ret[0] is those lines joined by "\n" in the order
+	/// drawn and ret[1] their zero-based line numbers joined by ",".
+	/// </summary>
+	public string [] getDetail ()
+	{
+		List<string> lines = new List<string> (this.dir.line ("KD.txt"));
+		int[] numbers = new int[lines.Count];
+		for (int i = 0; i < numbers.Length; i++) {
+			numbers [i] = i;
+		}
+		numbers = RandomUtil.randomize<int> (numbers);
+		
+		string[] ret = new string[2];
+		ret [0] = string.Join ("\n", lines [numbers [0]], lines [numbers [1]], lines [numbers [2]]);
+		ret [1] = string.Join (",", numbers [0], numbers [1], numbers [2]);
+		return ret;
+	}
+	
 	
 	/// <summary>
 	/// Each KR.txt line is "score#rank#name". number is the zero-based line order, which getMyRank
