@@ -101,7 +101,7 @@ public class Result4Sceen : Scene<SceneContext> {
 		NGUIUtil.dispatchEvent(backButton, gameObject, "OnBackButtonClick");
 		
 		// Tweet
-		OnTwitterButtonClick();
+		UnityAppManager.instance.openTweet(result);
 	}
 	
 	public void OnBackButtonClick() {
