@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 
 /// <summary>
@@ -10,6 +11,11 @@ public static class Program
 {
 	public static void Main (string[] args)
 	{
+		if (args.Length == 2 && args [0] == "statistics-server") {
+			StatisticsServer.Start (int.Parse (args [1]));
+			Console.WriteLine ("statistics server stand-in on port " + args [1]);
+			Thread.Sleep (Timeout.Infinite);
+		}
 		SceneController controller = MainScene.load ();
 		controller.Start ();
 		print ();

@@ -12,7 +12,7 @@ namespace Shindan.Tests
 	/// <summary>
 	/// Drives the game as the example does: taps are OnClick messages, then one Update.
 	/// </summary>
-	public class SceneTest : IDisposable
+	public abstract class GameTest : IDisposable
 	{
 		protected SceneController game;
 
@@ -20,7 +20,7 @@ namespace Shindan.Tests
 
 		private TextWriter console = Console.Out;
 
-		public SceneTest ()
+		protected GameTest ()
 		{
 			if (Directory.Exists (Application.persistentDataPath)) {
 				Directory.Delete (Application.persistentDataPath, true);
@@ -32,7 +32,7 @@ namespace Shindan.Tests
 			game.Start ();
 		}
 
-		public void Dispose ()
+		public virtual void Dispose ()
 		{
 			Console.SetOut (console);
 		}
@@ -80,6 +80,19 @@ namespace Shindan.Tests
 				click ("NextButton");
 			}
 			return Enumerable.Range (1, 5).Select (i => int.Parse (text ("PriceBar" + i + "/Price").Replace (" 万円", ""))).ToArray ();
+		}
+	}
+
+	public class SceneTest : GameTest
+	{
+		[Fact]
+		public void titleOpensTheHomepageAndStartsTheQuestions ()
+		{
+			click ("TorretroBanner");
+			Assert.Equal ("http://app.example/ln/top", output.ToString ().Trim ());
+			click ("StartGameButton");
+			Assert.Null (GameObject.Find ("StartGameButton"));
+			Assert.NotNull (GameObject.Find ("DropDown1/Menu"));
 		}
 
 		[Fact]
@@ -173,6 +186,7 @@ namespace Shindan.Tests
 				Assert.Equal (i == rank ? Color.red : Color.cyan, color ("StatisticsBar" + (i + 1) + "/Foreground"));
 			}
 			Assert.StartsWith ("本統計情報は", text ("StatisticsBottomLabel"));
+			Assert.False (File.Exists (Path.Combine (Application.persistentDataPath, "preference.xml")));
 			output.GetStringBuilder ().Clear ();
 			click ("FacebookButton");
 			Assert.StartsWith ("http://www.facebook.com/sharer.php?u=http://app.example/ln/siv?vp=" + vp + "S", output.ToString ());
@@ -228,16 +242,6 @@ namespace Shindan.Tests
 			manager.Update ();
 			manager.Update ();
 			Assert.Equal (new[] { 1, 1, 0, 2 }, new[] { above.exited, below.entered, below.exited, below.updated });
-		}
-
-		[Fact]
-		public void titleOpensTheHomepageAndStartsTheQuestions ()
-		{
-			click ("TorretroBanner");
-			Assert.Equal ("http://app.example/ln/top", output.ToString ().Trim ());
-			click ("StartGameButton");
-			Assert.Null (GameObject.Find ("StartGameButton"));
-			Assert.NotNull (GameObject.Find ("DropDown1/Menu"));
 		}
 	}
 }
