@@ -241,8 +241,7 @@ namespace UnityEngine
 	public enum RuntimePlatform
 	{
 		LinuxPlayer,
-		Android,
-		IPhonePlayer
+		Android
 	}
 
 	public static class Application
