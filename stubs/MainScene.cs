@@ -47,10 +47,7 @@ public static class MainScene
 		label (result1, "RankLabel");
 		button (result1, "NextButton", "次へ");
 		for (int i = 1; i <= 5; i++) {
-			GameObject bar = child (result1, "PriceBar" + i);
-			bar.AddComponent<UISlider> ();
-			label (bar, "Price");
-			child (bar, "Foreground").AddComponent<UISlicedSprite> ();
+			bar (result1, "PriceBar" + i, "Price");
 		}
 
 		GameObject result2 = child (prefabs, "Result2Scene");
@@ -69,11 +66,7 @@ public static class MainScene
 		label (result4, "RankLabel");
 		label (result4, "StatisticsBottomLabel");
 		for (int i = 1; i <= 7; i++) {
-			GameObject bar = child (result4, "StatisticsBar" + i);
-			bar.AddComponent<UISlider> ();
-			label (bar, "People");
-			label (bar, "StatusName");
-			child (bar, "Foreground").AddComponent<UISlicedSprite> ();
+			bar (result4, "StatisticsBar" + i, "People", "StatusName");
 		}
 		button (result4, "TweetButton", "ツイート");
 		button (result4, "FacebookButton", "シェア");
@@ -100,6 +93,19 @@ public static class MainScene
 	private static UILabel label (GameObject parent, string name)
 	{
 		return child (parent, name).AddComponent<UILabel> ();
+	}
+
+	/// <summary>
+	/// A slider with the labels and its Foreground sprite as children.
+	/// </summary>
+	private static void bar (GameObject parent, string name, params string[] labels)
+	{
+		GameObject ret = child (parent, name);
+		ret.AddComponent<UISlider> ();
+		foreach (string one in labels) {
+			label (ret, one);
+		}
+		child (ret, "Foreground").AddComponent<UISlicedSprite> ();
 	}
 
 	/// <summary>
