@@ -118,6 +118,7 @@ public class PersonalQuestionSceen : Scene<SceneContext>
 	{
 		if (input.age < 0 || input.income < 0 ||
 			input.sex < 0 || input.partner < 0 ) {
+			NGUIUtil.show (nextButton, false);
 			return;
 		}
 		NGUIUtil.show (nextButton, true);
