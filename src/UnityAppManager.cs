@@ -14,7 +14,7 @@ public class UnityAppManager
 
 	private  const string VIEWURL = "http://app.example/ln/siv";
 	
-	private const string IXRIVEL = "http://app.example/ln/app/shindan.xml";
+	private const string CONFIG_URL = "http://app.example/ln/app/shindan.xml";
 	
 	public UnityAppManager ()
 	{
@@ -78,7 +78,7 @@ public class UnityAppManager
 			bool statisticsAvailable = false;
 			// First fetches an XML config giving the statistics URL and whether it is enabled. It
 			// then posts the total with a hash and stores the returned "labels#values" lists.
-			using (WWW www = new WWW(IXRIVEL)) {
+			using (WWW www = new WWW(CONFIG_URL)) {
 				yield return www;
 				if (www.error != null) {
 					Debug.Log (www.error);
