@@ -63,7 +63,7 @@ public class PersonalQuestionSceen : Scene<SceneContext>
 
 		// Input is applied once, so a second click cannot add the score adjustments twice.
 		if (this.input != null) {
-			context.shindan.udpateInput (input);
+			context.shindan.updateInput (input);
 			this.input = null;
 		}
 

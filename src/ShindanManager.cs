@@ -97,7 +97,7 @@ public class ShindanManager
 		result.updateQuestion (q);
 	}
 	
-	public void udpateInput (ShindanPersonalInput i)
+	public void updateInput (ShindanPersonalInput i)
 	{
 		result.updateInput (i);		
 	}

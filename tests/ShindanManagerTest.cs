@@ -18,7 +18,7 @@ namespace Shindan.Tests
 		public void aWholeDiagnosisGivesSixteenQuestionsAndAResultFromTheData ()
 		{
 			ShindanManager sm = new ShindanManager (new TextFile ("Data"), 4);
-			sm.udpateInput (new ShindanPersonalInput { income = 3, age = 2, sex = 1, partner = 0 });
+			sm.updateInput (new ShindanPersonalInput { income = 3, age = 2, sex = 1, partner = 0 });
 			List<Question> asked = new List<Question> ();
 			Question q;
 			while ((q = sm.next ()) != null) {
