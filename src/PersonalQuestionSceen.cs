@@ -43,7 +43,7 @@ public class PersonalQuestionSceen : Scene<SceneContext>
 
 		int count = 0;
 		this.popups = new List<UIPopupList> ();
-		foreach (List<string> e in context.shindan.getPersonalQuestion1 ()) {
+		foreach (List<string> e in context.shindan.getPersonalQuestions ()) {
 			// Dropdowns are named DropDown1.. in the same order as the PQ.txt lines, and popups[k]
 			// matches that line.
 			GameObject one = GameObject.Find ("DropDown" + (++count) + "/Menu");

@@ -36,14 +36,14 @@ public class ShindanManager
 	}
 	
 	
-	public List<List<string>> getPersonalQuestion1 ()
+	public List<List<string>> getPersonalQuestions ()
 	{
-		return loader.loadPersonalQuestion1 ();
+		return loader.loadPersonalQuestions ();
 	}
 	
-	public Dictionary<string,List<string>> getPersonalQuestion2 ()
+	public Dictionary<string,List<string>> getPersonalQuestionsByLabel ()
 	{
-		return loader.loadPersonalQuestion2 ();
+		return loader.loadPersonalQuestionsByLabel ();
 	}
 	
 	/// <summary>

@@ -93,7 +93,7 @@ public class ShindanResourceLoader
 		return ret;
 	}
 	
-	public List<List<string>> loadPersonalQuestion1 ()
+	public List<List<string>> loadPersonalQuestions ()
 	{
 		List<List<string>> ret = new List<List<string>> ();
 		foreach (string one in this.dir.line ("PQ.txt")) {
@@ -108,10 +108,10 @@ public class ShindanResourceLoader
 	}
 	
 	/// <summary>
-	/// Reads the same file as loadPersonalQuestion1, keyed by the first field. A duplicate first
+	/// Reads the same file as loadPersonalQuestions, keyed by the first field. A duplicate first
 	/// field makes Dictionary.Add throw.
 	/// </summary>
-	public Dictionary<string, List<string>> loadPersonalQuestion2 ()
+	public Dictionary<string, List<string>> loadPersonalQuestionsByLabel ()
 	{
 		Dictionary<string, List<string>> ret = new Dictionary<string, List<string>> ();
 		foreach (string one in this.dir.line ("PQ.txt")) {

@@ -133,10 +133,10 @@ namespace Shindan.Tests
 		public void personalQuestionsAreKeyedByTheirLabels ()
 		{
 			ShindanManager sm = new ShindanManager (new TextFile ("Data"), 4);
-			Dictionary<string, List<string>> q = sm.getPersonalQuestion2 ();
+			Dictionary<string, List<string>> q = sm.getPersonalQuestionsByLabel ();
 			Assert.Equal (new[] { "年収", "年齢", "性別", "パートナー" }, q.Keys);
 			Assert.Equal (new[] { 6, 8, 3, 5 }, q.Values.Select (v => v.Count));
-			Assert.Equal (q ["年齢"], sm.getPersonalQuestion1 () [1].Skip (1));
+			Assert.Equal (q ["年齢"], sm.getPersonalQuestions () [1].Skip (1));
 		}
 	}
 }
