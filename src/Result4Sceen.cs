@@ -32,8 +32,8 @@ public class Result4Sceen : Scene<SceneContext> {
 		foreach(var rankObject in result.ranks) {
 			ranks[rankObject.rank] = rankObject;
 		}
-		// allCount starts at 1 so the bar scale never divides by zero when every count is empty.
-		var allCount = 1;
+		// maxCount starts at 1 so the bar scale never divides by zero when every count is empty.
+		var maxCount = 1;
 		var count = 0;
 		var summaryIndex = 0;
 		var summarys = new int[ranks.Count];
@@ -45,7 +45,7 @@ public class Result4Sceen : Scene<SceneContext> {
 				var score = pref.statisticsLabel[count];
 				if(rankObject.score <= score * 1000) {
 					summarys[summaryIndex] += pref.statisticsValue[count];
-					allCount = Math.Max(allCount, summarys[summaryIndex]);
+					maxCount = Math.Max(maxCount, summarys[summaryIndex]);
 					count++;
 				} else {
 					break;
@@ -57,7 +57,7 @@ public class Result4Sceen : Scene<SceneContext> {
 			// Without download results, fixed counts for seven bars are used and the largest
 			// becomes the scale.
 			summarys = new int[] {598, 10798, 23358, 35918, 16424, 13537, 2299};
-			allCount = 35918;
+			maxCount = 35918;
 		}
 		
 		context.updateBackground("BgPlanet");
@@ -70,16 +70,16 @@ public class Result4Sceen : Scene<SceneContext> {
 		count = 0;
 		// Only the first rank the total reaches is red, marking the player's rank; the rest are
 		// cyan.
-		bool isFirst = false;
+		bool isMyRankMarked = false;
 		foreach(var key in ranks.Keys) {
 			// Bars are named StatisticsBar1, StatisticsBar2, ... in rank order.
 			var bar = GameObject.Find("StatisticsBar" + (count + 1));
 			var rankObject = ranks[key];
 			NGUIUtil.setChildLabel(bar, "People", "{0} 人",summarys[count]);
 			NGUIUtil.setChildLabel(bar, "StatusName", "{0}万円以上({1})", rankObject.score, rankObject.rank);
-			NGUIUtil.setProgress(bar.GetComponent<UISlider>(), summarys[count], allCount);
-			if(!isFirst && result.total >= rankObject.score) {
-				isFirst = true;
+			NGUIUtil.setProgress(bar.GetComponent<UISlider>(), summarys[count], maxCount);
+			if(!isMyRankMarked && result.total >= rankObject.score) {
+				isMyRankMarked = true;
 				bar.GetComponentInChildren<UISlicedSprite>().color = Color.red;
 			} else {
 				bar.GetComponentInChildren<UISlicedSprite>().color = Color.cyan;

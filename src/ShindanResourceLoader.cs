@@ -168,22 +168,22 @@ public class ShindanResourceLoader
 		Array.Sort (selectedIndex);
 		
 		Question [] ret = new Question[this.questionSize];
-		int tcount = 0;
-		int j2 = 0;
+		int loadedCount = 0;
+		int lineIndex = 0;
 		foreach (string one in this.dir.line (category + ".txt")) {
-			if (selectedIndex [tcount] == j2) {
-				ret [tcount++] = loadQuestion (category, j2, one);
+			if (selectedIndex [loadedCount] == lineIndex) {
+				ret [loadedCount++] = loadQuestion (category, lineIndex, one);
 			} 
 			
 			// Stops as soon as every picked line is read. A file shorter than the largest picked
 			// index trips the assert.
-			if (tcount == questionSize) {
+			if (loadedCount == questionSize) {
 				break;
 			} else {
-				j2++;
+				lineIndex++;
 			}
 		}
-		Assert.check (tcount == this.questionSize, "Invalid status.");
+		Assert.check (loadedCount == this.questionSize, "Invalid status.");
 
 		// Reshuffles so the questions are not shown in file order.
 		return RandomUtil.randomize<Question> (ret);
