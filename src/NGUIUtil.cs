@@ -53,13 +53,13 @@ public static class NGUIUtil
 	public static UISlider setProgress (string name, int current, int max)
 	{
 		UISlider ret = GameObject.Find (name).GetComponent<UISlider> ();
-		ret.sliderValue = (float)current / (float)max;
+		ret.sliderValue = (float)current / max;
 		return ret;
 	}
 
 	public static void setProgress (UISlider slider, int current, int max)
 	{
-		slider.sliderValue = (float)current / (float)max; 
+		slider.sliderValue = (float)current / max; 
 	}
 	
 	public static void dispatchEvent (GameObject component, GameObject target, string methodName)

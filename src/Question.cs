@@ -44,7 +44,6 @@ public class Question
 	public override string ToString ()
 	{
 		return string.Format ("number={0}, score={1}, size={2}, question={3}, answers={4}",
-			new object[]{ questionNumber, scoreTableIndex, selectionSize, question, 
-							string.Join (",", selectionItems) });
+			questionNumber, scoreTableIndex, selectionSize, question, string.Join (",", selectionItems));
 	}
 }

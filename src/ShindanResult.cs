@@ -45,7 +45,7 @@ public class ShindanResult
 		// Scores and fraction are written in hex and separated by 'S'. Commas in detailIds become
 		// 'P' so the text fits in the share URL.
 		return string.Format ("{0,0:X}S{1,0:X}S{2,0:X}S{3,0:X}S{4,0:X}S{5,0:X}S{6}S{7}", 
-			new object[]{ scores ["SH"], scores ["SS"], scores ["SL"], scores ["SV"], scores ["SC"], fraction, summaryId, detailIds.Replace (',', 'P') });
+			scores ["SH"], scores ["SS"], scores ["SL"], scores ["SV"], scores ["SC"], fraction, summaryId, detailIds.Replace (',', 'P'));
 	}	
 	
 	

@@ -52,8 +52,7 @@ public class UnityAppManager
 	/// </returns>
 	public Preference load ()
 	{
-		Preference ret = Persistent.load<Preference> ("preference");
-		return ret;
+		return Persistent.load<Preference> ("preference");
 	}
 	
 	/// <summary>
