@@ -144,7 +144,7 @@ public class ShindanResult
 		if (score < 0) {
 			score = RandomUtil.nextInt (-1 * score);
 		}
-		float rate = 5f / questionSize;
+		float rate = (float)ShindanTable.QUESTION_BASE_SIZE / questionSize;
 		this.scores [question.category] += (int)(score * rate);
 	}
 	
